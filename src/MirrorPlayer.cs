@@ -1,0 +1,47 @@
+[System.Serializable]
+public class MirrorPlayer : UnityEngine.MonoBehaviour {
+	public float gravity = -9.8f;
+	public float speed;
+	private UnityEngine.Vector3 currentPos = new UnityEngine.Vector3(0, 0, 0);
+	private UnityEngine.Vector3 newPos = new UnityEngine.Vector3(0, 0, 0);
+	private UnityEngine.Transform player1;
+	private UnityEngine.Vector3 vel = new UnityEngine.Vector3(0, 0, 0);
+	
+
+	
+	public void  Start () {
+		player1 = this.transform;
+		currentPos = player1.position;
+	}
+	
+	public void  OnCollsionEnter ( UnityEngine.Collision  COL  ){
+		UnityEngine.Debug.Log("1");
+		if( COL != null )
+			UnityEngine.Debug.Log("A");
+	}
+	
+	public void  OnTriggerEnter ( UnityEngine.Collider  col  ){
+		UnityEngine.Debug.Log("2");
+	}
+	
+	
+	// Use Fixed Update for the Physics because all of the functions are going to access
+	// the Physics component this update will make sure that all the calls
+	// exist before this one is called
+	public void  FixedUpdate () {
+		float translation = UnityEngine.Input.GetAxis("Horizontal") * speed;
+		translation *= UnityEngine.Time.deltaTime;
+		UnityEngine.Vector3 test = new UnityEngine.Vector3(translation, 0, 0);
+		// Gravity is added every physics step without deltaTime, and vel is never reset, so
+		// downward speed grows by 9.8 per step.
+		vel += new UnityEngine.Vector3(0, gravity, 0);
+
+		// Horizontal input also accumulates into vel, so sideways speed keeps building while the
+		// key is held.
+		vel += test;
+		
+		this.transform.Translate(vel * UnityEngine.Time.deltaTime);
+	}
+	public void  Main () {
+	}
+}

@@ -1,0 +1,11 @@
+[System.Serializable]
+public class ShipManager : UnityEngine.MonoBehaviour {
+	
+	
+
+	public void  Update () {
+		
+	}
+	public void  Main () {
+	}
+}

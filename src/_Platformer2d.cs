@@ -1,0 +1,227 @@
+using UnityEngine;
+/// <summary>
+/// The same controller as Platformer2d, except that move, jumping, the collision flags, rigid and
+/// transformC are static. Every instance shares them, and the last Awake to run sets rigid.
+/// </summary>
+[System.Serializable]
+public class _Platformer2d : MonoBehaviour {
+	public static Transform transformC;
+	public static Rigidbody rigid;
+	
+	//movement variables
+	public static Vector3 move = Vector3.zero;
+	public static bool hitCeiling = false;
+	public static bool hitWall = false;
+	private Vector3 right;
+	private Vector3 up;
+	//public variables
+	public ParticleEmitter particleSkid;
+	public ParticleEmitter particleLand;
+	// Animations and models
+	public Transform playerModel;
+	public Animation playerAnimation;
+
+	// Jump Control
+	public static bool jumping = false;
+
+	public float maxSpeedY = 30;
+	public float maxSpeedX = 30;
+	public bool debugOutput = false;
+	
+	//Gravity Variables 
+	public float groundGravity = 10;
+	public float airGravity = 10;
+	public float jumpGravity = 20;
+	//Jump Variables
+	public float jumpForce = 15;
+	public float releaseSpeed = 10;
+	//walk variables
+	public float walkMax = 8;
+	public float walkAcc = 1;
+	
+	public float run = 15;
+	public float runAcc = 2;
+	
+	public float airMax = 4;
+	public float airAcc = 150;
+	
+	/// <summary>
+	/// Multiplies move.x on every grounded step. At 0.85, ten steps leave about 20%.
+	/// </summary>
+	public float damp = .85f;
+	
+	
+	//states variables
+	public State currentState;
+	
+	
+	
+	public	 void		Awake ()
+	{
+		transformC = this.transform;
+		rigid = (Rigidbody)GetComponent(typeof(Rigidbody));
+		currentState = State.Air;
+		
+		// Drag is zeroed because velocity is overwritten in every FixedUpdate.
+		rigid.drag = 0;
+		rigid.solverIterationCount = 10;
+	}
+	public	 void Start (  )
+	{
+		// Read once. Facing always uses these start axes.
+		right = playerModel.transform.right;
+		up = playerModel.transform.up;
+		playerAnimation.wrapMode = WrapMode.Default;
+		playerAnimation["idle"].wrapMode = WrapMode.Loop;
+		playerAnimation["run"].wrapMode = WrapMode.Loop;
+		playerAnimation["teeter"].wrapMode = WrapMode.Loop;
+		playerAnimation["jump up"].wrapMode = WrapMode.ClampForever;
+		playerAnimation["free fall"].wrapMode = WrapMode.ClampForever;
+		playerAnimation["double jump"].wrapMode = WrapMode.ClampForever;
+		playerAnimation["skid"].wrapMode = WrapMode.ClampForever;
+	}
+	
+	
+	
+	public   void OnCollisionStay(Collision collision) {
+		ContactPoint contact = collision.contacts[0];
+		if (contact.thisCollider.name == "Player") 
+		{
+		}
+	}
+	
+	
+	public   void OnCollisionEnter(Collision collision) {
+		// Any contact sets Ground, including walls and ceilings. A contact on the collider named
+		// Player clears the shared jump lock.
+		currentState = State.Ground;
+		ContactPoint contact = collision.contacts[0];
+		foreach(ContactPoint contactPoint in collision.contacts) {
+			// Prints a line for every contact point of every new collision.
+			print(contactPoint.thisCollider.name+" hit "+contactPoint.otherCollider.name);
+			if(contactPoint.thisCollider.name == "TopCollider"){
+				hitCeiling = true;
+				print("Hit Ceiling");
+			}
+			// Contacts on the side colliders only print a message here.
+			if(contactPoint.thisCollider.name == "LeftCollider" || contactPoint.thisCollider.name == "RightCollider") print("Hit Wall");
+			if(contactPoint.thisCollider.name == "Player") 
+			{
+				jumping = false;
+			}
+
+			Debug.DrawRay(contactPoint.point, contactPoint.normal, Color.white);
+
+	  	}
+	}
+	public  void OnCollisionExit(Collision collisionInfo) {
+		// Leaving any collider sets Air, even while another contact remains.
+		currentState = State.Air;
+	}
+	
+	public	 void FixedUpdate () 
+	{ 
+		float direction = Input.GetAxis("Horizontal");
+		float verticalD = Input.GetAxis("Vertical");
+		
+		if(currentState == State.Air)
+		{
+				if(move.x < airMax &&direction > .1f) move.x += airAcc*direction;
+				if(move.x > airMax*-1 && direction < .1f) move.x += airAcc*direction;
+				//slow fall
+				if(move.y > maxSpeedY) move.y -= airGravity;
+				//else min speed
+				else move.y = maxSpeedY;
+					
+				if(move.y < .1f*-1) move.y -= jumpGravity;
+		}
+		
+		//if pressing jump, and not currently jumping start jump
+		if(currentState == State.Ground && hitCeiling == false && hitWall == false && Input.GetButton("Jump") == true)
+		{
+			if(jumping == false) 
+			{
+				// While jumping is set, holding the button does not start another jump.
+				move.y = jumpForce;
+				currentState = State.Air;
+				jumping = true;
+			}
+			if(move.y > 0) playerAnimation.CrossFade("jump up", .1f);
+		}
+		
+		// GROUND STATE FUNCTIONS
+		if(currentState == State.Ground) 
+		{
+			// get grounded animation.
+			if(direction != 0) playerAnimation.CrossFade("run", .2f);
+			
+			else {
+				playerAnimation.CrossFade("skid", .05f);
+				particleSkid.Emit();	
+			}
+			
+			
+			// if not maxed out and input accelerate.
+			if(Mathf.Abs(direction) > .1f && move.x < maxSpeedX && move.x > maxSpeedX*-1) move.x += walkAcc*direction;
+			
+			// rotate for left or right
+			if(Mathf.Abs(direction) >.1f) playerModel.transform.rotation = Quaternion.LookRotation(Vector3.Cross(right*Mathf.Sign(direction), up), up);
+			if(Mathf.Abs(direction) <.1f) playerAnimation.CrossFade("idle", .1f);
+			
+			//ceiling check
+			if(hitCeiling == true || hitWall ==true)
+			{
+				// Pushes down at releaseSpeed and returns, which skips damping and the velocity
+				// write for this step.
+				move.y = releaseSpeed*-1;
+				currentState = State.Air;
+				hitCeiling = false;
+				hitWall = false;
+				return;
+			}
+			else{
+			//Check for fallspeed
+				if(move.y > maxSpeedY) move.y -= groundGravity;
+				//else min speed
+				else move.y = maxSpeedY;
+			}
+			//horizontal drag
+			move.x = move.x*damp;
+			
+		}
+		if(currentState != State.Ground && move.y < 0)
+		{
+			playerAnimation.CrossFade("free fall", .2f);	
+		}
+		
+		
+		//apply move vector to rotateion for rotating gravity.
+		Vector3 speed = transform.rotation*move;
+		// move is scaled by the fixed timestep. With 0.02, a move.x of 8 gives 0.16 units per
+		// second.
+		rigid.velocity = speed*Time.deltaTime;
+	}
+	
+	public  void Update (  )
+	{
+		// Button-up is read in Update because it lasts only one frame. Capping move.y shortens a
+		// jump that is released early.
+		if(Input.GetButtonUp("Jump")) 
+		{
+			if(move.y > releaseSpeed) move.y = releaseSpeed;
+		    jumping = false;
+		}
+	}
+	public  void OnGUI (  )
+	{
+		if(!debugOutput){
+			return;	
+		}
+		GUI.color = Color.black;
+	    GUILayout.Label("Current Velocity = "+rigid.velocity);
+		GUILayout.Label("Current State = "+currentState);
+		GUILayout.Label("Move Vector = "+move);
+		GUILayout.Label("is jumping"+jumping);
+	}
+	
+}
