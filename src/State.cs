@@ -1,0 +1,5 @@
+[System.Serializable]
+public enum State {
+	Ground,
+	Air
+}
