@@ -14,7 +14,7 @@ public class MirrorPlayer : UnityEngine.MonoBehaviour {
 		currentPos = player1.position;
 	}
 	
-	public void  OnCollsionEnter ( UnityEngine.Collision  COL  ){
+	public void  OnCollisionEnter ( UnityEngine.Collision  COL  ){
 		UnityEngine.Debug.Log("1");
 		if( COL != null )
 			UnityEngine.Debug.Log("A");

@@ -103,4 +103,33 @@ public class GameFlowTests : EngineTest
 		Run(0.15f);
 		Assert.Equal(1, loads);
 	}
+
+	// A box moving right at 5 units a second, into whatever stands at x = 3.
+	static void Mover() {
+		Box("Mover", 0, 0, 1, 1).AddComponent<Rigidbody>().velocity = new Vector3(5, 0, 0);
+	}
+
+	[Fact]
+	public void EnteringTheExitGoesToItsLevel() {
+		Application.LoadLevel("level1");
+		Make("Manager").AddComponent<LevelManager>();
+		GameObject exit = Box("Exit", 3, 0, 1, 1);
+		exit.AddComponent<Exit>().goToLevel = "level2";
+		Mover();
+		Host.Frame();
+		Assert.True(exit.collider.isTrigger);
+		Run(1);
+		Assert.Equal("level2", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void EnteringTheDoorLoadsItsLevel() {
+		Application.LoadLevel("level1");
+		GameObject door = Box("Door", 3, 0, 1, 1);
+		door.collider.isTrigger = true;
+		door.AddComponent<Door>().dir = "title";
+		Mover();
+		Run(1);
+		Assert.Equal("title", Application.loadedLevelName);
+	}
 }

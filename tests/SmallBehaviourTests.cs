@@ -77,4 +77,75 @@ public class SmallBehaviourTests : EngineTest
 		Assert.True(go);
 		Assert.Empty(Errors);
 	}
+
+	static cubeControls Cube() {
+		cubeControls cube = Box("Player", 0, 0, 1, 1).AddComponent<cubeControls>();
+		cube.rotateSpeed = 0;
+		GameObject prefab = Box("Bullet", 0, 100, 0.2f, 0.2f);
+		prefab.tag = "Bullet";
+		cube.projectile = prefab.AddComponent<Rigidbody>();
+		return cube;
+	}
+
+	static Rigidbody Fire() {
+		Input.Set("Fire1", 1);
+		Host.Frame(0.02f);
+		Input.Set("Fire1", 0);
+		GameObject[] bullets = GameObject.FindGameObjectsWithTag("Bullet");
+		return (Rigidbody)bullets[bullets.Length - 1].GetComponent(typeof(Rigidbody));
+	}
+
+	[Fact]
+	public void CubeControlsMovesEachStepAndFiresForward() {
+		cubeControls cube = Cube();
+		Input.Set("Horizontal", 1);
+		Input.Set("Vertical", -1);
+		Host.Frame(0.02f);
+		Host.Frame(0.02f);
+		Near(new Vector3(2, -2, 0), cube.transform.position);
+		Input.Set("Horizontal", 0);
+		Input.Set("Vertical", 0);
+
+		Rigidbody shot = Fire();
+		Assert.Equal("Bullet(Clone)", shot.name);
+		Near(new Vector3(0, 0, 250), shot.velocity);
+		Host.Frame(0.02f);
+		Near(new Vector3(2, -2, 5), shot.transform.position);
+	}
+
+	[Fact]
+	public void AShotIgnoresOnlyTheBulletsAlreadyThere() {
+		cubeControls cube = Cube();
+		cube.shotPower = 0;
+		Rigidbody first = Fire();
+		Host.Frame(0.02f);
+		Rigidbody second = Fire();
+		first.transform.position = new Vector3(0.4f, 0, 0);
+		Host.Frame(0.02f);
+		Near(new Vector3(0.4f, 0, 0), first.transform.position);
+		Assert.True(Vector3.Distance(Vector3.zero, second.transform.position) > 0.5f);
+	}
+
+	static Transform Snapper() {
+		Make("Camera", 0, 0, -10).AddComponent<Camera>().gameObject.tag = "MainCamera";
+		Box("Wall", 0, 0, 10, 10);
+		SnapToWalls snap = Make("Snap").AddComponent<SnapToWalls>();
+		snap.cube = Make("Cube", 0, 0, -50).transform;
+		return snap.cube;
+	}
+
+	[Fact]
+	public void SnapToWallsPutsTheCubeWhereTheMouseRayHits() {
+		Transform cube = Snapper();
+		Input.mousePosition = new Vector3(400, 300, 0);
+		Host.Frame();
+		Near(new Vector3(0, 0, -0.5f), cube.position);
+	}
+
+	[Fact]
+	public void WhenTheMouseRayMissesTheCubeStays() {
+		Transform cube = Snapper();
+		Host.Frame();
+		Near(new Vector3(0, 0, -50), cube.position);
+	}
 }
