@@ -45,7 +45,7 @@ public class CameraTests : EngineTest
 		cam.smoothRotation = true;
 		cam.transform.rotation = Quaternion.identity;
 		Host.Frame();
-		float angle = Quaternion.Angle(cam.transform.rotation, Quaternion.LookRotation(Vector3.right));
+		float angle = Quaternion.Angle(cam.transform.rotation, Quaternion.Euler(0, 90, 0));
 		Assert.InRange(angle, 1, 89);
 	}
 
@@ -54,7 +54,7 @@ public class CameraTests : EngineTest
 		SmoothLookAt cam = Make("Camera").AddComponent<SmoothLookAt>();
 		cam.target = Make("Target", 10, 0, 0).transform;
 		Host.Frame();
-		float angle = Quaternion.Angle(cam.transform.rotation, Quaternion.LookRotation(Vector3.right));
+		float angle = Quaternion.Angle(cam.transform.rotation, Quaternion.Euler(0, 90, 0));
 		Assert.InRange(angle, 1, 89);
 
 		cam.smooth = false;

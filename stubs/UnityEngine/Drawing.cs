@@ -76,7 +76,7 @@ namespace UnityEngine
 	public class RenderTexture : Texture
 	{
 		public static RenderTexture active;
-		public int width, height, depth;
+		public int width, height;
 		public TextureWrapMode wrapMode;
 		public bool isPowerOfTwo;
 		// The colour GL.Clear last filled it with.
@@ -85,7 +85,6 @@ namespace UnityEngine
 		public RenderTexture(int width, int height, int depth) {
 			this.width = width;
 			this.height = height;
-			this.depth = depth;
 		}
 
 		public static RenderTexture GetTemporary(int width, int height, int depthBuffer) {
@@ -139,7 +138,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Loop = 2, ClampForever = 8 }
 
 	public class AnimationState
 	{

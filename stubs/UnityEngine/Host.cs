@@ -28,11 +28,7 @@ namespace UnityEngine
 
 		// Empties the scene and sets the engine back to its start.
 		public static void Clear() {
-			foreach (GameObject go in objects) {
-				go.destroyed = true;
-				go.components.ForEach(c => c.destroyed = true);
-			}
-			objects.Clear();
+			foreach (GameObject go in objects.ToArray()) Remove(go);
 			invokes.Clear();
 			time = fixedTime = 0;
 			levelLoaded = null;
@@ -78,10 +74,11 @@ namespace UnityEngine
 			foreach (Invoke invoke in invokes.ToArray()) {
 				while (invoke.target && invoke.due <= time) {
 					Send(invoke.target, invoke.method, null);
-					invoke.due += invoke.rate;
-					if (invoke.rate <= 0) break;
+					// A rate of 0 or less calls it once.
+					if (invoke.rate > 0) invoke.due += invoke.rate;
+					else invoke.target = null;
 				}
-				if (!invoke.target || invoke.rate <= 0) invokes.Remove(invoke);
+				if (!invoke.target) invokes.Remove(invoke);
 			}
 			SendAll("LateUpdate");
 			foreach (GameObject go in objects.ToArray())
@@ -93,14 +90,11 @@ namespace UnityEngine
 		internal static void Remove(GameObject go) {
 			objects.Remove(go);
 			go.destroyed = true;
-			foreach (Component component in go.components) Disable(component);
-		}
-
-		internal static void Disable(Component component) {
-			MonoBehaviour behaviour = component as MonoBehaviour;
-			if (behaviour != null && behaviour.awoken && !behaviour.destroyed)
-				Send(behaviour, "OnDisable", null);
-			component.destroyed = true;
+			foreach (Component component in go.components) {
+				MonoBehaviour behaviour = component as MonoBehaviour;
+				if (behaviour != null && behaviour.awoken) Send(behaviour, "OnDisable", null);
+				component.destroyed = true;
+			}
 		}
 
 		static List<MonoBehaviour> Behaviours(IEnumerable<GameObject> gos) {

@@ -21,13 +21,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) {
 			GameObject go = obj as GameObject;
-			Component component = obj as Component;
-			if (go != null)
-				Host.Remove(go);
-			else if (component != null) {
-				component.gameObject.components.Remove(component);
-				Host.Disable(component);
-			}
+			if (go != null) Host.Remove(go);
 			obj.destroyed = true;
 		}
 
@@ -55,7 +49,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		internal bool keepOnLoad;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) {
 			this.name = name;
 			AddComponent(typeof(Transform));
@@ -107,17 +100,16 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
-		internal GameObject owner;
 		internal bool awoken;
 
-		public GameObject gameObject { get { return owner; } internal set { owner = value; } }
-		public Transform transform { get { return owner.transform; } }
-		public Renderer renderer { get { return owner.renderer; } }
-		public Collider collider { get { return owner.collider; } }
+		public GameObject gameObject { get; internal set; }
+		public Transform transform { get { return gameObject.transform; } }
+		public Renderer renderer { get { return gameObject.renderer; } }
+		public Collider collider { get { return gameObject.collider; } }
 		public Camera camera { get { return (Camera)GetComponent(typeof(Camera)); } }
-		public override string name { get { return owner.name; } set { owner.name = value; } }
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
+		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 
 		internal Component Copy() {
 			Component copy = (Component)MemberwiseClone();
