@@ -148,6 +148,11 @@ public class PlayerTests : EngineTest
 		Near(-Vector3.right, body.playerModel.right);
 		Input.Set("Horizontal", 0);
 
+		go.transform.position += new Vector3(0, 0.5f, 0);
+		Host.Frame(0.02f);
+		Assert.Equal(State.Air, body.currentState);
+		Run(1);
+		Assert.Equal(State.Ground, body.currentState);
 		Input.Set("Jump", 1);
 		Host.Frame(0.02f);
 		Assert.Equal(State.Air, body.currentState);

@@ -141,11 +141,11 @@ namespace UnityEngine
 		// One physics step: bodies move by their velocity, then contacts that begin, last and end
 		// are reported to the scripts.
 		internal static void Step() {
-			foreach (Collider collider in Colliders()) {
-				Rigidbody body = (Rigidbody)collider.GetComponent(typeof(Rigidbody));
+			foreach (GameObject go in Host.objects.ToArray()) {
+				Rigidbody body = (Rigidbody)go.GetComponent(typeof(Rigidbody));
 				if (body == null) continue;
-				collider.transform.position += body.velocity * Time.fixedDeltaTime;
-				PushOut(collider);
+				go.transform.position += body.velocity * Time.fixedDeltaTime;
+				if (go.collider) PushOut(go.collider);
 			}
 			List<Collider> colliders = Colliders();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
