@@ -55,7 +55,7 @@ namespace UnityEngine
 			Time.deltaTime = length * Time.timeScale;
 			time += Time.deltaTime;
 
-			List<MonoBehaviour> fresh = Behaviours(objects);
+			List<MonoBehaviour> fresh = Components<MonoBehaviour>(objects);
 			fresh.RemoveAll(b => b.awoken);
 			fresh.ForEach(b => b.awoken = true);
 			foreach (string message in new[] { "Awake", "Main", "Start" })
@@ -97,22 +97,23 @@ namespace UnityEngine
 			}
 		}
 
-		static List<MonoBehaviour> Behaviours(IEnumerable<GameObject> gos) {
-			List<MonoBehaviour> list = new List<MonoBehaviour>();
+		// The components of type T on the objects, in order.
+		internal static List<T> Components<T>(IEnumerable<GameObject> gos) where T : Component {
+			List<T> list = new List<T>();
 			foreach (GameObject go in gos)
 				foreach (Component component in go.components)
-					if (component is MonoBehaviour) list.Add((MonoBehaviour)component);
+					if (component is T) list.Add((T)component);
 			return list;
 		}
 
 		static void SendAll(string message) {
-			foreach (MonoBehaviour behaviour in Behaviours(objects.ToArray()))
+			foreach (MonoBehaviour behaviour in Components<MonoBehaviour>(objects.ToArray()))
 				if (behaviour.awoken) Send(behaviour, message, null);
 		}
 
 		// Sends a message to every started script on the object, as Unity's physics and renderer do.
 		internal static void Send(GameObject go, string message, object argument) {
-			foreach (MonoBehaviour behaviour in Behaviours(new[] { go }))
+			foreach (MonoBehaviour behaviour in Components<MonoBehaviour>(new[] { go }))
 				if (behaviour.awoken) Send(behaviour, message, argument);
 		}
 

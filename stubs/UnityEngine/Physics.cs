@@ -92,13 +92,7 @@ namespace UnityEngine
 
 		static float Get(Vector3 v, int axis) { return axis == 0 ? v.x : axis == 1 ? v.y : v.z; }
 
-		static List<Collider> Colliders() {
-			List<Collider> list = new List<Collider>();
-			foreach (GameObject go in Host.objects)
-				foreach (Component component in go.components)
-					if (component is Collider) list.Add((Collider)component);
-			return list;
-		}
+		static List<Collider> Colliders() { return Host.Components<Collider>(Host.objects); }
 
 		static bool Moves(Collider collider) {
 			return collider is CharacterController || collider.GetComponent(typeof(Rigidbody)) != null;
