@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Writes the rigidbody's velocity from the move vector on every physics step. Collision enter sets
-/// Ground and collision exit sets Air.
+/// Ground, and leaving the last collider sets Air.
 /// </summary>
 [System.Serializable]
 public class Platformer2d : MonoBehaviour {
@@ -54,6 +54,8 @@ public class Platformer2d : MonoBehaviour {
 	
 	//states variables
 	public State currentState;
+	// Colliders touched now; the state turns to Air when the last one is left.
+	private int contacts = 0;
 	
 	
 	
@@ -96,6 +98,7 @@ public class Platformer2d : MonoBehaviour {
 		// Any contact sets Ground, including walls and ceilings. A contact on the collider named
 		// Player also clears the jump lock.
 		currentState = State.Ground;
+		contacts++;
 		ContactPoint contact = collision.contacts[0];
 		foreach(ContactPoint contactPoint in collision.contacts) {
 			if(contactPoint.thisCollider.name == "TopCollider"){
@@ -111,8 +114,8 @@ public class Platformer2d : MonoBehaviour {
 	  	}
 	}
 	public  void OnCollisionExit(Collision collisionInfo) {
-		// Leaving any collider sets Air, even while another contact remains.
-		currentState = State.Air;
+		contacts--;
+		if(contacts == 0) currentState = State.Air;
 	}
 	
 	public	 void FixedUpdate () 
@@ -125,9 +128,9 @@ public class Platformer2d : MonoBehaviour {
 				if(move.x < airMax &&direction > .1f) move.x += airAcc*direction;
 				if(move.x > airMax*-1 && direction < .1f) move.x += airAcc*direction;
 				//slow fall
-				if(move.y > maxSpeedY) move.y -= airGravity;
+				if(move.y > maxSpeedY*-1) move.y -= airGravity;
 				//else min speed
-				else move.y = maxSpeedY;
+				else move.y = maxSpeedY*-1;
 					
 				if(move.y < .1f*-1) move.y -= jumpGravity;
 		}
@@ -177,9 +180,9 @@ public class Platformer2d : MonoBehaviour {
 			}
 			else{
 			//Check for fallspeed
-				if(move.y > maxSpeedY) move.y -= groundGravity;
+				if(move.y > maxSpeedY*-1) move.y -= groundGravity;
 				//else min speed
-				else move.y = maxSpeedY;
+				else move.y = maxSpeedY*-1;
 			}
 			//horizontal drag
 			move.x = move.x*damp;
@@ -193,9 +196,8 @@ public class Platformer2d : MonoBehaviour {
 		
 		//apply move vector to rotateion for rotating gravity.
 		Vector3 speed = transform.rotation*move;
-		// move is scaled by the fixed timestep. With 0.02, a move.x of 8 gives 0.16 units per
-		// second, rotated into the body's frame.
-		rigid.velocity = speed*Time.deltaTime;
+		// move is in units per second, rotated into the body's frame.
+		rigid.velocity = speed;
 	}
 	
 	public  void Update (  )

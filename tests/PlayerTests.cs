@@ -122,7 +122,6 @@ public class PlayerTests : EngineTest
 		body.playerAnimation = go.AddComponent<Animation>();
 		body.particleSkid = go.AddComponent<ParticleEmitter>();
 		body.particleLand = go.AddComponent<ParticleEmitter>();
-		body.maxSpeedY = -30f;
 		return go;
 	}
 
@@ -144,11 +143,18 @@ public class PlayerTests : EngineTest
 
 		Input.Set("Horizontal", -1);
 		Run(0.5f);
-		Assert.True(go.transform.position.x < -0.02f);
+		Assert.True(go.transform.position.x < -2);
+		Assert.Equal(1, go.transform.position.y, 3);
 		Near(-Vector3.right, body.playerModel.right);
 		Input.Set("Horizontal", 0);
 
-		go.transform.position += new Vector3(0, 0.5f, 0);
+		GameObject wall = Box("Wall", go.transform.position.x - 1, 1, 1, 2);
+		Host.Frame(0.02f);
+		wall.transform.position += new Vector3(-5, 0, 0);
+		Host.Frame(0.02f);
+		Assert.Equal(State.Ground, body.currentState);
+
+		go.transform.position += new Vector3(0, 2, 0);
 		Host.Frame(0.02f);
 		Assert.Equal(State.Air, body.currentState);
 		Run(1);
@@ -178,6 +184,7 @@ public class PlayerTests : EngineTest
 		GameObject go = Body(typeof(_Platformer2d));
 		Run(1);
 		Assert.Contains("Player hit Floor", Log);
+		Assert.Equal(1, go.transform.position.y, 3);
 		_Platformer2d body = (_Platformer2d)go.GetComponent(typeof(_Platformer2d));
 		body.OnCollisionEnter(Contact("TopCollider"));
 		Assert.Contains("Hit Ceiling", Log);
