@@ -42,7 +42,8 @@ public class GameCamera : MonoBehaviour {
 				
 		// get closest point
 		Transform closestPoint = null;
-		// If camPoints is empty or every point is 1000 or more away, closestPoint stays null.
+		// If camPoints is empty or every point is 1000 or more away, closestPoint stays null and no
+		// point is marked.
 		float closestDistance = 1000;
 		foreach(Transform point in camPoints)
 		{
@@ -55,7 +56,7 @@ public class GameCamera : MonoBehaviour {
 				closestPoint = point;
 			}
 		}
-		closestPoint.renderer.material = debugColor;
+		if(closestPoint != null) closestPoint.renderer.material = debugColor;
 		targetPoint = closestPoint;
 	}
 	

@@ -82,5 +82,10 @@ public class CameraTests : EngineTest
 		Run(0.3f);
 		Assert.Same(cam.normalColor, near.renderer.material);
 		Assert.Same(cam.debugColor, far.renderer.material);
+
+		cam.follow.position = new Vector3(2000, 0, 0);
+		Run(0.3f);
+		Assert.Same(cam.normalColor, far.renderer.material);
+		Assert.Equal("", Errors);
 	}
 }
