@@ -10,8 +10,8 @@ public class cubeControls : UnityEngine.MonoBehaviour {
 	
 	
 	/// <summary>
-	/// This runs before the new shot is spawned, so only bullets already in the scene are set to
-	/// ignore the player and each other. Every pair of bullets is visited twice, so the work grows
+	/// This runs after the new shot is spawned, so every bullet, the new one too, is set to ignore
+	/// the player and each other. Every pair of bullets is visited twice, so the work grows
 	/// with the square of the bullet count.
 	/// </summary>
 	public void  IgnoreCollision () {
@@ -73,11 +73,11 @@ public class cubeControls : UnityEngine.MonoBehaviour {
 		// GetButtonDown is true for a single frame, so holding Fire1 fires one bullet.
 		if(UnityEngine.Input.GetButtonDown("Fire1")) {
 			UnityEngine.Rigidbody proj = null;
-		IgnoreCollision();
-		// Calls function to ignore collisions between other bullets
 		
 		proj = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate(projectile, this.transform.position, this.transform.rotation);
 		// Fires bullet from the current position in the direction of the current transform
+		IgnoreCollision();
+		// Calls function to ignore collisions between other bullets
 		proj.velocity = this.transform.TransformDirection(UnityEngine.Vector3.forward*shotPower);
 		// Applies shotPower to the speed of the bullet
 	}

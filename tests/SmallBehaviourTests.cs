@@ -114,16 +114,17 @@ public class SmallBehaviourTests : EngineTest
 	}
 
 	[Fact]
-	public void AShotIgnoresOnlyTheBulletsAlreadyThere() {
+	public void AShotIgnoresThePlayerAndTheOtherBullets() {
 		cubeControls cube = Cube();
 		cube.shotPower = 0;
 		Rigidbody first = Fire();
 		Host.Frame(0.02f);
+		Near(Vector3.zero, first.transform.position);
 		Rigidbody second = Fire();
-		first.transform.position = new Vector3(0.4f, 0, 0);
+		first.transform.position = new Vector3(0.1f, 0, 0);
 		Host.Frame(0.02f);
-		Near(new Vector3(0.4f, 0, 0), first.transform.position);
-		Assert.True(Vector3.Distance(Vector3.zero, second.transform.position) > 0.5f);
+		Near(new Vector3(0.1f, 0, 0), first.transform.position);
+		Near(Vector3.zero, second.transform.position);
 	}
 
 	static Transform Snapper() {
