@@ -51,12 +51,12 @@ public class cubeControls : UnityEngine.MonoBehaviour {
 		float lys = temp.x = ypsoli;
 		UnityEngine.Vector3 tmp = temp;
 		this.transform.position = tmp;
-		// This writes the quaternion's z component directly rather than an angle in degrees.
-		float ypsolo = this.transform.rotation.z + (rotateSpeed * UnityEngine.Input.GetAxis("Horizontal"));
-		UnityEngine.Quaternion temp2 = this.transform.rotation;
+		// Turns rotateSpeed degrees about z per step.
+		float ypsolo = this.transform.eulerAngles.z + (rotateSpeed * UnityEngine.Input.GetAxis("Horizontal"));
+		UnityEngine.Vector3 temp2 = this.transform.eulerAngles;
 		float lys2 = temp2.z = ypsolo;
-		UnityEngine.Quaternion temp3 = temp2;
-		this.transform.rotation = temp3;
+		UnityEngine.Vector3 temp3 = temp2;
+		this.transform.eulerAngles = temp3;
 	}
 		if(UnityEngine.Input.GetAxis("Vertical") != 0 ){
 		

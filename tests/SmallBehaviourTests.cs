@@ -98,11 +98,13 @@ public class SmallBehaviourTests : EngineTest
 	[Fact]
 	public void CubeControlsMovesEachStepAndFiresForward() {
 		cubeControls cube = Cube();
+		cube.rotateSpeed = 10;
 		Input.Set("Horizontal", 1);
 		Input.Set("Vertical", -1);
 		Host.Frame(0.02f);
 		Host.Frame(0.02f);
 		Near(new Vector3(2, -2, 0), cube.transform.position);
+		Assert.Equal(20, cube.transform.eulerAngles.z, 3);
 		Input.Set("Horizontal", 0);
 		Input.Set("Vertical", 0);
 
