@@ -61,8 +61,8 @@ public class Mirror : UnityEngine.MonoBehaviour {
 	// Reflect the objects.
 	public void  i ( UnityEngine.Vector3  startVec, UnityEngine.Vector3  endVec ){
 		// Objects below both endpoints are hidden. Anything else is copied, including objects
-		// below only one endpoint. mirrorCopy is not cleared here, so later calls copy earlier
-		// entries again.
+		// below only one endpoint. mirrorCopy is cleared first, so each call copies each once.
+		mirrorCopy.Clear();
 		foreach( UnityEngine.GameObject go in normal){
 			float newy = go.transform.position.y;
 			

@@ -64,6 +64,9 @@ public class MirrorTests : EngineTest
 		Near(new Vector3(0, -1, 0), normal[2].transform.position);
 		Assert.Same(clip, Shader.GetGlobalTexture("_ClipTexture"));
 		Assert.Equal(new Vector4(0, -1, 0, 1), Shader.GetGlobalVector("_ClipTexturePlane"));
+
+		mirror.i(start.position, end.position);
+		Assert.Equal(4, GameObject.FindGameObjectsWithTag("normal").Length);
 	}
 
 	[Fact]
