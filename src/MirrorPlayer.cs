@@ -32,13 +32,11 @@ public class MirrorPlayer : UnityEngine.MonoBehaviour {
 		float translation = UnityEngine.Input.GetAxis("Horizontal") * speed;
 		translation *= UnityEngine.Time.deltaTime;
 		UnityEngine.Vector3 test = new UnityEngine.Vector3(translation, 0, 0);
-		// Gravity is added every physics step without deltaTime, and vel is never reset, so
-		// downward speed grows by 9.8 per step.
-		vel += new UnityEngine.Vector3(0, gravity, 0);
+		// Gravity speeds the fall by 9.8 units per second every second.
+		vel += new UnityEngine.Vector3(0, gravity * UnityEngine.Time.deltaTime, 0);
 
-		// Horizontal input also accumulates into vel, so sideways speed keeps building while the
-		// key is held.
-		vel += test;
+		// Horizontal input moves it speed units per second while the key is held.
+		this.transform.Translate(test);
 		
 		this.transform.Translate(vel * UnityEngine.Time.deltaTime);
 	}

@@ -195,13 +195,19 @@ public class PlayerTests : EngineTest
 	[Fact]
 	public void MirrorPlayerFallsAndLogsItsContacts() {
 		Box("Floor", 0, -0.5f, 40, 1);
-		Box("Trigger", 0, 1.5f, 4, 0.5f).collider.isTrigger = true;
+		Box("Trigger", 0, 1.5f, 20, 0.5f).collider.isTrigger = true;
 		GameObject go = Box("Player", 0, 3, 1, 1);
 		go.AddComponent<Rigidbody>();
 		go.AddComponent<MirrorPlayer>().speed = 10;
 		Input.Set("Horizontal", 1);
-		Run(0.15f);
+		Run(0.3f);
+		Assert.InRange(go.transform.position.y, 2.4f, 2.7f);
+		Assert.Equal(3, go.transform.position.x, 3);
+		Run(0.7f);
 		Assert.Equal("2\n1\nA\n", Log.Replace("\r", ""));
-		Assert.True(go.transform.position.x > 0);
+		Input.Set("Horizontal", 0);
+		float x = go.transform.position.x;
+		Run(0.1f);
+		Assert.Equal(x, go.transform.position.x, 3);
 	}
 }
