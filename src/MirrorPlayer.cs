@@ -32,7 +32,7 @@ public class MirrorPlayer : UnityEngine.MonoBehaviour {
 		float translation = UnityEngine.Input.GetAxis("Horizontal") * speed;
 		translation *= UnityEngine.Time.deltaTime;
 		UnityEngine.Vector3 test = new UnityEngine.Vector3(translation, 0, 0);
-		// Gravity speeds the fall by 9.8 units per second every second.
+		// With the default gravity, the fall speeds up by 9.8 units per second every second.
 		vel += new UnityEngine.Vector3(0, gravity * UnityEngine.Time.deltaTime, 0);
 
 		// Horizontal input moves it speed units per second while the key is held.
