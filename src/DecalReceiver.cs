@@ -31,6 +31,11 @@ public class DecalReceiver : MonoBehaviour
 		this.renderer.material.mainTexture = workingTexture;
 
 	}
+	// The working texture is not unloaded with the scene, so it goes when this script does.
+	public	 void OnDestroy (  )
+	{
+		Destroy(workingTexture);
+	}
 	public	 void	 Update ()
 	{
 		// Skip If we want dynamic drips or not.

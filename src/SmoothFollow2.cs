@@ -21,7 +21,7 @@ public class SmoothFollow2 : MonoBehaviour
 			Vector3 wantedPosition = target.TransformPoint(0, 0, -distance);			
 			// Each frame closes a fraction of the gap. At 60 fps, damping 5 moves about 8% per
 			// frame.
-			transform.position = Vector3.Slerp (transform.position, wantedPosition, Time.deltaTime * damping);
+			transform.position = Vector3.Lerp (transform.position, wantedPosition, Time.deltaTime * damping);
 			
 			if (smoothRotation)
 				{	

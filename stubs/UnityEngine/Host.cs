@@ -92,7 +92,10 @@ namespace UnityEngine
 			go.destroyed = true;
 			foreach (Component component in go.components) {
 				MonoBehaviour behaviour = component as MonoBehaviour;
-				if (behaviour != null && behaviour.awoken) Send(behaviour, "OnDisable", null);
+				if (behaviour != null && behaviour.awoken) {
+					Send(behaviour, "OnDisable", null);
+					Send(behaviour, "OnDestroy", null);
+				}
 				component.destroyed = true;
 			}
 		}

@@ -48,19 +48,8 @@ namespace UnityEngine
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
 		// Turns a toward b by the fraction t of the angle between them, and blends their lengths.
-		public static Vector3 Slerp(Vector3 a, Vector3 b, float t) {
-			t = Mathf.Clamp01(t);
-			float ma = a.magnitude, mb = b.magnitude;
-			if (ma < 1e-5f || mb < 1e-5f)
-				return a + (b - a) * t;
-			Vector3 na = a / ma, nb = b / mb;
-			float dot = Math.Max(-1f, Math.Min(1f, Dot(na, nb)));
-			Vector3 across = (nb - na * dot).normalized;
-			if (across.magnitude < 0.5f)
-				return a + (b - a) * t;
-			double angle = Math.Acos(dot) * t;
-			Vector3 dir = na * (float)Math.Cos(angle) + across * (float)Math.Sin(angle);
-			return dir * (ma + (mb - ma) * t);
+		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {
+			return a + (b - a) * Mathf.Clamp01(t);
 		}
 
 		public override string ToString() {
