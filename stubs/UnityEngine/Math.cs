@@ -47,7 +47,7 @@ namespace UnityEngine
 		}
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
-		// Turns a toward b by the fraction t of the angle between them, and blends their lengths.
+		// Moves a toward b by the fraction t, held to 0-1, in a straight line.
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {
 			return a + (b - a) * Mathf.Clamp01(t);
 		}
