@@ -47,7 +47,7 @@ public class DrawLine : UnityEngine.MonoBehaviour {
 		// On release the segment goes to the Mirror singleton, which must already exist in the
 		// scene.
 		if(UnityEngine.Input.GetMouseButtonUp(0))
-			Mirror.instance.i(lineStart.position, lineEnd.position);
+			Mirror.instance.ReflectObjects(lineStart.position, lineEnd.position);
 		
 	}
 	

@@ -59,7 +59,7 @@ public class Mirror : UnityEngine.MonoBehaviour {
 	}
 	
 	// Reflect the objects.
-	public void  i ( UnityEngine.Vector3  startVec, UnityEngine.Vector3  endVec ){
+	public void  ReflectObjects ( UnityEngine.Vector3  startVec, UnityEngine.Vector3  endVec ){
 		// Objects below both endpoints are hidden. Anything else is copied, including objects
 		// below only one endpoint. mirrorCopy is cleared first, so each call copies each once.
 		mirrorCopy.Clear();
@@ -76,28 +76,27 @@ public class Mirror : UnityEngine.MonoBehaviour {
 		}
 		
 		foreach(UnityEngine.GameObject go in mirrorHide){
-			UnityEngine.Debug.Log(go.name.ToString() + " gets hidden");
+			UnityEngine.Debug.Log(go.name + " gets hidden");
 		}	
 		
 		// Crossing world forward with the line direction gives the in-plane normal; a line along
 		// +x gives (0,1,0).
-		UnityEngine.Vector3 asd = UnityEngine.Vector3.Cross(UnityEngine.Vector3.forward, endVec - startVec).normalized;
+		UnityEngine.Vector3 lineNormal = UnityEngine.Vector3.Cross(UnityEngine.Vector3.forward, endVec - startVec).normalized;
 		
 		if( mirrorClipTexture ){
 		    UnityEngine.Shader.SetGlobalTexture("_ClipTexture", mirrorClipTexture);
-			// The plane passes through endVec facing -asd, and its normal and distance reach
+			// The plane passes through endVec facing -lineNormal, and its normal and distance reach
 			// shaders as xyz and w.
-			UnityEngine.Plane plane = new UnityEngine.Plane( -asd, endVec );
+			UnityEngine.Plane plane = new UnityEngine.Plane( -lineNormal, endVec );
 			UnityEngine.Shader.SetGlobalVector("_ClipTexturePlane", new UnityEngine.Vector4( plane.normal.x, plane.normal.y, plane.normal.z, plane.distance ));
 		}
 		
 		foreach(UnityEngine.GameObject go in mirrorCopy){
-		    UnityEngine.GameObject gg = null;			
 		    // A clone is reflected and the original stays in place.
-		    gg = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(go, go.transform.position, go.transform.rotation );
-		    ReflectObject(gg, asd);
+		    UnityEngine.GameObject copy = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(go, go.transform.position, go.transform.rotation );
+		    ReflectObject(copy, lineNormal);
 				
-			if(go.name.ToString() == "Player"){
+			if(go.name == "Player"){
 			}
 		}
 	}

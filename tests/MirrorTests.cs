@@ -56,7 +56,7 @@ public class MirrorTests : EngineTest
 		Normal("Below", -3);
 		Host.Frame();
 
-		mirror.i(start.position, end.position);
+		mirror.ReflectObjects(start.position, end.position);
 		Assert.Contains("Below gets hidden", Log);
 		Assert.DoesNotContain("Above gets hidden", Log);
 		GameObject[] normal = GameObject.FindGameObjectsWithTag("normal");
@@ -65,7 +65,7 @@ public class MirrorTests : EngineTest
 		Assert.Same(clip, Shader.GetGlobalTexture("_ClipTexture"));
 		Assert.Equal(new Vector4(0, -1, 0, 1), Shader.GetGlobalVector("_ClipTexturePlane"));
 
-		mirror.i(start.position, end.position);
+		mirror.ReflectObjects(start.position, end.position);
 		Assert.Equal(4, GameObject.FindGameObjectsWithTag("normal").Length);
 	}
 
@@ -79,7 +79,7 @@ public class MirrorTests : EngineTest
 		Vector4 reset = new Vector4(0, 0, 0, -1);
 		Assert.Equal(reset, Shader.GetGlobalVector("_ClipTexturePlane"));
 
-		mirror.i(start.position, end.position);
+		mirror.ReflectObjects(start.position, end.position);
 		mirror.MirrorReset();
 		Assert.Empty(mirror.mirrorHide);
 		Assert.Equal(reset, Shader.GetGlobalVector("_ClipTexturePlane"));
@@ -89,7 +89,7 @@ public class MirrorTests : EngineTest
 		Assert.False(second.gameObject);
 		Assert.Same(mirror, Mirror.instance);
 
-		mirror.i(start.position, end.position);
+		mirror.ReflectObjects(start.position, end.position);
 		Object.Destroy(mirror.gameObject);
 		Assert.Equal(reset, Shader.GetGlobalVector("_ClipTexturePlane"));
 	}
