@@ -21,7 +21,7 @@ public class PlayerControl : UnityEngine.MonoBehaviour {
 	public bool skidOffEdge = false;
 
 	// Offset added to origin of character controller for landing raycast
-	public UnityEngine.Vector3 landingOffset = new UnityEngine.Vector3(0,0.5f*-1,0);
+	public UnityEngine.Vector3 landingOffset = new UnityEngine.Vector3(0,-0.5f,0);
 
 	public UnityEngine.ParticleEmitter particleSkid;
 	public UnityEngine.ParticleEmitter particleLand;
@@ -88,12 +88,10 @@ public class PlayerControl : UnityEngine.MonoBehaviour {
         playerAnimation["skid"].wrapMode = UnityEngine.WrapMode.ClampForever;  // skid
 		
 		//ensures we don't start on other planes
-		int tnx = 0;
-		UnityEngine.Vector3 tmp = this.transform.position;
+		UnityEngine.Vector3 position = this.transform.position;
 		// Puts the character on the z equal to 0 plane at start.
-		float wt = tmp.z = tnx;
-		UnityEngine.Vector3 tmp2 = tmp;
-		this.transform.position = tmp2;
+		position.z = 0;
+		this.transform.position = position;
 		
 	}
 	
@@ -133,11 +131,9 @@ public class PlayerControl : UnityEngine.MonoBehaviour {
 				if(onEdge && grounded && UnityEngine.Quaternion.Angle(this.transform.rotation, edge.rotation) < 90){
 					movement.x = 0;
 					this.transform.rotation = edge.rotation;
-					float lk = UnityEngine.Mathf.Lerp(this.transform.position.x, edge.position.x, 10*UnityEngine.Time.deltaTime);
-					UnityEngine.Vector3 newp = this.transform.position;
-					newp.x = lk;
-					UnityEngine.Vector3 newp2 = newp;
-					this.transform.position = newp2;
+					UnityEngine.Vector3 position = this.transform.position;
+					position.x = UnityEngine.Mathf.Lerp(this.transform.position.x, edge.position.x, 10*UnityEngine.Time.deltaTime);
+					this.transform.position = position;
 					playerAnimation.CrossFade("teeter", 0.1f);
 				}
 			}
@@ -163,14 +159,14 @@ public class PlayerControl : UnityEngine.MonoBehaviour {
 		}
 		movement.y -= gravity*UnityEngine.Time.deltaTime;
 		movement.z = 0;
-		UnityEngine.Debug.Log(this.name.ToString() + " has a movement vector of: " + movement);
+		UnityEngine.Debug.Log(this.name + " has a movement vector of: " + movement);
 		// Movement is in facing space, so it is rotated before being passed to Move.
 		UnityEngine.Vector3 dir = this.transform.rotation * movement;
 		//move & get flags from move 
 		UnityEngine.CollisionFlags flags = controller.Move(dir * UnityEngine.Time.deltaTime);
 
 		//landing on ground
-		if((int)(flags & UnityEngine.CollisionFlags.Below) != 0){ 
+		if((flags & UnityEngine.CollisionFlags.Below) != 0){ 
 			if(!grounded) particleLand.Emit();
 			grounded = true; 
 		}else{ 
@@ -188,7 +184,7 @@ public class PlayerControl : UnityEngine.MonoBehaviour {
 		}
 		
 		//collided above while in air
-		if( !grounded && ((int)(flags & UnityEngine.CollisionFlags.Above) != 0) && !collideAbove){
+		if( !grounded && ((flags & UnityEngine.CollisionFlags.Above) != 0) && !collideAbove){
 			// collideAbove stops this zeroing from repeating until the next jump.
 			collideAbove = true;
 			movement.y = 0;
