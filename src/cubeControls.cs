@@ -46,35 +46,27 @@ public class cubeControls : UnityEngine.MonoBehaviour {
 		if(UnityEngine.Input.GetAxis("Horizontal") != 0) {
 		// The step is not scaled by time, so speed is moveSpeed per physics step and follows the
 		// fixed timestep.
-		float ypsoli = this.transform.position.x + (moveSpeed * UnityEngine.Input.GetAxis("Horizontal"));
-		UnityEngine.Vector3 temp = this.transform.position;
-		float lys = temp.x = ypsoli;
-		UnityEngine.Vector3 tmp = temp;
-		this.transform.position = tmp;
+		UnityEngine.Vector3 position = this.transform.position;
+		position.x = this.transform.position.x + (moveSpeed * UnityEngine.Input.GetAxis("Horizontal"));
+		this.transform.position = position;
 		// Turns rotateSpeed degrees about z per step.
-		float ypsolo = this.transform.eulerAngles.z + (rotateSpeed * UnityEngine.Input.GetAxis("Horizontal"));
-		UnityEngine.Vector3 temp2 = this.transform.eulerAngles;
-		float lys2 = temp2.z = ypsolo;
-		UnityEngine.Vector3 temp3 = temp2;
-		this.transform.eulerAngles = temp3;
+		UnityEngine.Vector3 angles = this.transform.eulerAngles;
+		angles.z = this.transform.eulerAngles.z + (rotateSpeed * UnityEngine.Input.GetAxis("Horizontal"));
+		this.transform.eulerAngles = angles;
 	}
 		if(UnityEngine.Input.GetAxis("Vertical") != 0 ){
 		
 		// Vertical input moves along y at the same moveSpeed per step.
-		float ypsolu = this.transform.position.y + (moveSpeed * UnityEngine.Input.GetAxis("Vertical"));
-		UnityEngine.Vector3 temp4 = this.transform.position;
-		float lys3 = temp4.y = ypsolu;
-		UnityEngine.Vector3 temp5 = temp4;
-		this.transform.position = temp5;
+		UnityEngine.Vector3 position = this.transform.position;
+		position.y = this.transform.position.y + (moveSpeed * UnityEngine.Input.GetAxis("Vertical"));
+		this.transform.position = position;
 	}
 }
 	
 	public void  Update () {
 		// GetButtonDown is true for a single frame, so holding Fire1 fires one bullet.
 		if(UnityEngine.Input.GetButtonDown("Fire1")) {
-			UnityEngine.Rigidbody proj = null;
-		
-		proj = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate(projectile, this.transform.position, this.transform.rotation);
+		UnityEngine.Rigidbody proj = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate(projectile, this.transform.position, this.transform.rotation);
 		// Fires bullet from the current position in the direction of the current transform
 		IgnoreCollision();
 		// Calls function to ignore collisions between other bullets
