@@ -19,13 +19,13 @@ public class ship : UnityEngine.MonoBehaviour {
 	
 
 	// Variables
-	private float translation;
-	private string guiRotate = "blah";
+	private float turn;
+	private string guiSpeed = "blah";
 	
 	// DEBUG MODE
 	
 	public void  OnGUI () {
-		UnityEngine.GUI.Label (new UnityEngine.Rect( 10, 10, 100, 20 ), guiRotate); 
+		UnityEngine.GUI.Label (new UnityEngine.Rect( 10, 10, 100, 20 ), guiSpeed); 
 	}
 	
 	public void  Update () {
@@ -50,8 +50,7 @@ public class ship : UnityEngine.MonoBehaviour {
 		
 		shipSpeed *= shipDampening; // slow down
 		if(modeAsteroids){
-			UnityEngine.Vector3 vel = new UnityEngine.Vector3(0,0,0);
-			vel = new UnityEngine.Vector3(0,shipSpeed,0);
+			UnityEngine.Vector3 vel = new UnityEngine.Vector3(0,shipSpeed,0);
 			// TransformDirection makes thrust follow the ship's facing, and shipVelocity carries
 			// over between frames.
 			shipVelocity += this.transform.TransformDirection(vel);
@@ -59,8 +58,7 @@ public class ship : UnityEngine.MonoBehaviour {
 		}
 		
 		if(modeTranslate){
-			UnityEngine.Vector3 vel = new UnityEngine.Vector3(0,0,0);		
-			vel = new UnityEngine.Vector3(0,shipSpeed,0);
+			UnityEngine.Vector3 vel = new UnityEngine.Vector3(0,shipSpeed,0);
 			// Thrust is added along local y, and Translate then moves by shipVelocity in the
 			// ship's own space.
 			shipVelocity += vel;
@@ -69,36 +67,32 @@ public class ship : UnityEngine.MonoBehaviour {
 		
 		if(modeSetPosition) this.transform.Translate(0,shipSpeed,0);
 		
-		translation = UnityEngine.Input.GetAxis("Horizontal") * shipRotation;
-		translation *= UnityEngine.Time.deltaTime;
-		guiRotate = shipVelocity.magnitude + "";
+		turn = UnityEngine.Input.GetAxis("Horizontal") * shipRotation;
+		turn *= UnityEngine.Time.deltaTime;
+		guiSpeed = shipVelocity.magnitude + "";
 		// Negated so that positive Horizontal input turns the ship clockwise about z.
-		this.transform.Rotate(0, 0, translation*-1);
+		this.transform.Rotate(0, 0, turn*-1);
 		
 		// Wraps at x of 40 and -40 and z of 31 and -31; a ship past 40 reappears at -40.
 		if(this.transform.position.x > 40){
-			int tx = -40;
 			UnityEngine.Vector3 v3 = this.transform.position;
-			v3.x = tx;
+			v3.x = -40;
 			this.transform.position = v3;
 		}
 		if(this.transform.position.x < -40){
-			int tx = 40;
 			UnityEngine.Vector3 v3 = this.transform.position;
-			v3.x = tx;
+			v3.x = 40;
 			this.transform.position = v3;
 		}
 		
 		if(this.transform.position.z > 31){
-			int tx = -31;
 			UnityEngine.Vector3 v3 = this.transform.position;
-			v3.z = tx;
+			v3.z = -31;
 			this.transform.position = v3;
 		}
 		if(this.transform.position.z < -31){
-			int tx = 31;
 			UnityEngine.Vector3 v3 = this.transform.position;
-			v3.z = tx;
+			v3.z = 31;
 			this.transform.position = v3;
 		}
 		
