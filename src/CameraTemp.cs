@@ -1,6 +1,6 @@
 [System.Serializable]
 public class CameraTemp : UnityEngine.MonoBehaviour {
-	public float camDist = 20.0f * -1;
+	public float camDist = -20.0f;
 	public UnityEngine.Transform follow;
 
 	

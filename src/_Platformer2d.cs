@@ -136,7 +136,7 @@ public class _Platformer2d : MonoBehaviour {
 				//else min speed
 				else move.y = maxSpeedY*-1;
 					
-				if(move.y < .1f*-1) move.y -= jumpGravity;
+				if(move.y < -.1f) move.y -= jumpGravity;
 		}
 		
 		//if pressing jump, and not currently jumping start jump
