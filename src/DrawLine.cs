@@ -6,7 +6,7 @@ public class DrawLine : UnityEngine.MonoBehaviour {
 	public UnityEngine.GameObject planePos;
 	public float followSpeed = 0.0f;
 
-	public object dist;
+	public float dist;
 	private UnityEngine.Ray ray;
 	private UnityEngine.LineRenderer lr;
 	
@@ -29,17 +29,15 @@ public class DrawLine : UnityEngine.MonoBehaviour {
 		// Calculate the distance from the camera to the object
 		dist = UnityEngine.Vector3.Distance(planePos.transform.position, ray.origin);
 		// Distance along the ray to the plane the object lies on
-		float dist2 = Helpers.DistanceRayPlane(ray, UnityEngine.Vector3.forward, planePos.transform.position.z);
-		
-		UnityEngine.Vector3 targetDiff = ray.GetPoint(dist2) - lineStart.transform.position;
+		float rayDistance = Helpers.DistanceRayPlane(ray, UnityEngine.Vector3.forward, planePos.transform.position.z);
 		
 		// On the press frame GetMouseButton is also true, so start and end first coincide and
 		// dragging then moves only the end.
 		if(UnityEngine.Input.GetMouseButtonDown(0))
-			lineStart.position = ray.GetPoint(dist2);
+			lineStart.position = ray.GetPoint(rayDistance);
 			
 		if(UnityEngine.Input.GetMouseButton(0))
-			lineEnd.position = ray.GetPoint(dist2);
+			lineEnd.position = ray.GetPoint(rayDistance);
 		
 		lr.SetPosition(0, lineStart.position);
 		lr.SetPosition(1, lineEnd.position);
