@@ -17,14 +17,10 @@ public class GameCamera : MonoBehaviour {
 	private Vector3 rot;
 	private Vector3 targetRot;
 	
-	//chache
+	//cache
 	private Camera cameraC;
 	private Transform transformC;
 	
-
-	public GameCamera () 
-	{
-	}
 
 	public	 void Start (  )
 	{ 
