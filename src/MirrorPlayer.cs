@@ -14,9 +14,9 @@ public class MirrorPlayer : UnityEngine.MonoBehaviour {
 		currentPos = player1.position;
 	}
 	
-	public void  OnCollisionEnter ( UnityEngine.Collision  COL  ){
+	public void  OnCollisionEnter ( UnityEngine.Collision  collision  ){
 		UnityEngine.Debug.Log("1");
-		if( COL != null )
+		if( collision != null )
 			UnityEngine.Debug.Log("A");
 	}
 	
@@ -31,12 +31,12 @@ public class MirrorPlayer : UnityEngine.MonoBehaviour {
 	public void  FixedUpdate () {
 		float translation = UnityEngine.Input.GetAxis("Horizontal") * speed;
 		translation *= UnityEngine.Time.deltaTime;
-		UnityEngine.Vector3 test = new UnityEngine.Vector3(translation, 0, 0);
+		UnityEngine.Vector3 step = new UnityEngine.Vector3(translation, 0, 0);
 		// With the default gravity, the fall speeds up by 9.8 units per second every second.
 		vel += new UnityEngine.Vector3(0, gravity * UnityEngine.Time.deltaTime, 0);
 
 		// Horizontal input moves it speed units per second while the key is held.
-		this.transform.Translate(test);
+		this.transform.Translate(step);
 		
 		this.transform.Translate(vel * UnityEngine.Time.deltaTime);
 	}
