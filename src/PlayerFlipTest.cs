@@ -19,7 +19,7 @@ public class PlayerFlipTest : MonoBehaviour
 	public	 void Flip (  Transform player ,  Vector3 rotation  )
 	{
 		player.transform.Rotate(rotation);
-		Debug.Log("Flipping "+player.name.ToString()+" "+ rotation.ToString()+" degrees") ;
+		Debug.Log("Flipping "+player.name+" "+ rotation.ToString()+" degrees") ;
 		
 	}
 	
